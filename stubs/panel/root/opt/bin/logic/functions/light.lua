@@ -1,0 +1,2 @@
+-- light
+print("light")
