@@ -359,9 +359,9 @@ namespace WindowsFormsApplication1
                             }
 
                             // For example, "2.8" splits into "2" and "8", giving 2008, while "3"
-                            // alone gives 3. int.Parse accepts trailing whitespace such as a
-                            // closing newline.
-                            string[] nums = text.Split('.');
+                            // alone gives 3, and no data leaves the version unknown. int.Parse
+                            // accepts trailing whitespace such as a closing newline.
+                            string[] nums = text.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
                             
                             if(nums.Count() != 0)
                             {
@@ -932,7 +932,7 @@ namespace WindowsFormsApplication1
                 catch (Exception ex)
                 {
                     string message = ex.Message + "\n\n" +
-                       "Cannot open " + openFileDialog1.FileName;
+                       "Cannot open " + filelist.ElementAt(0);
 
                     MessageBox.Show
                        (message, "Open error", MessageBoxButtons.OK, MessageBoxIcon.Error);
