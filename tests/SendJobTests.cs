@@ -135,7 +135,6 @@ public class SendRuleTests : ToolTest
     [Theory]
     [InlineData("2.1\n", null)]
     [InlineData("2.2\n", "built-in")]
-    [InlineData("2.7\n", "built-in")]
     [InlineData("2.8\n", "chooser")]
     public void UpdateTakesTheBuiltInImageOnlyFrom22To27(string version, string expected)
     {

@@ -75,7 +75,7 @@ while ((line = input.ReadLine()) != null)
             Send("LS:START");
             if (Directory.Exists(Local(arg)))
             {
-                string[] names = Directory.GetFiles(Local(arg)).Select(Path.GetFileName).Order(StringComparer.Ordinal).ToArray()!;
+                string[] names = Directory.GetFiles(Local(arg)).Select(f => Path.GetFileName(f)).Order(StringComparer.Ordinal).ToArray();
                 for (int i = 0; i < names.Length; i++)
                 {
                     Send("LS:" + i + ":" + arg + ":" + names[i]);
