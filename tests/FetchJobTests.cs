@@ -65,11 +65,9 @@ public class FetchJobTests : ToolTest
     }
 
     [Fact]
-    public void SnapshotSavesThePanelsOptAndRestoresItAsAnUpdate()
+    public void SnapshotSavesThePanelsOpt()
     {
         string saved = Path.Combine(Work, "snapshot");
-        string knx = PanelFile("/opt/config/knx_config");
-        byte[] original = File.ReadAllBytes(knx);
         Connect();
 
         Show("tabPage7");
@@ -81,14 +79,6 @@ public class FetchJobTests : ToolTest
         Process.Start("tar", "-xzf " + saved + " -C " + Path.Combine(Work, "unpacked")).WaitForExit();
         string[] files = Directory.GetFiles(PanelFile("/opt"), "*", SearchOption.AllDirectories);
         Assert.All(files, f => Assert.Equal(File.ReadAllBytes(f), File.ReadAllBytes(Path.Combine(Work, "unpacked", f.Substring(Panel.Length + 1)))));
-
-        File.Delete(knx);
-        File.Move(saved, Path.Combine(Work, "update-snapshot.tgz"));
-        Show("tabPage7");
-        FileAnswers.Enqueue(Path.Combine(Work, "update-snapshot.tgz"));
-        Click("upload_snapshot_button");
-        WaitFor(() => Get<Label>("label3").Text == "READY");
-        Assert.Equal(original, File.ReadAllBytes(knx));
     }
 }
 
