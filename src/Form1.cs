@@ -35,6 +35,11 @@ namespace WindowsFormsApplication1
         /// </summary>
         string RxString;
         /// <summary>
+        /// Guards RxString, which serial-port threads append to while TestRx takes it on the UI
+        /// thread.
+        /// </summary>
+        object rxlock = new object();
+        /// <summary>
         /// Count of bytes already sent in the current update or put transfer. It is reset on each
         /// START reply.
         /// </summary>
@@ -64,7 +69,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Source of the file being put. put_file_line closes it and sets it to null once a read
-        /// returns no bytes.
+        /// returns no bytes, and Disconnect does the same.
         /// </summary>
         public Stream strm;
 
@@ -194,14 +199,18 @@ namespace WindowsFormsApplication1
         /// </summary>
         private void TestRx(object sender, EventArgs e)
         {
-            // A buffer that does not yet end in a newline or "DONE" is left to grow with the next
-            // read.
-            if (!RxString.EndsWith("\n") && !RxString.EndsWith("DONE"))
+            string s;
+            lock (rxlock)
             {
-                return;
+                // A buffer that does not yet end in a newline or "DONE" is left to grow with the
+                // next read.
+                if (!RxString.EndsWith("\n") && !RxString.EndsWith("DONE"))
+                {
+                    return;
+                }
+                s = RxString;
+                RxString = "";
             }
-            string s = RxString;
-            RxString = "";
 
             foreach (string line in s.Split('\n'))
             {
@@ -245,7 +254,8 @@ namespace WindowsFormsApplication1
                     {
                         put_file_line();
                         
-                            int size = (int)strm.Length;
+                            // put_file_line has already released a file with no data.
+                            int size = strm == null ? 0 : (int)strm.Length;
                             if (size != 0)
                             {
                                 // Shows progress after the first line of a file-based update. For
@@ -359,16 +369,17 @@ namespace WindowsFormsApplication1
                             }
 
                             // For example, "2.8" splits into "2" and "8", giving 2008, while "3"
-                            // alone gives 3, and no data leaves the version unknown. int.Parse
-                            // accepts trailing whitespace such as a closing newline.
+                            // alone gives 3, and no data or a part that is not a number leaves the
+                            // version unknown. int.TryParse accepts trailing whitespace such as a
+                            // closing newline.
                             string[] nums = text.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
-                            
-                            if(nums.Count() != 0)
+                            int major = 0, minor = 0;
+                            if(nums.Count() != 0 && int.TryParse(nums[0], out major) && (nums.Count() < 2 || int.TryParse(nums[1], out minor)))
                             {
-                                currentver = int.Parse(nums[0]);
+                                currentver = major;
                                 if (nums.Count() > 1)
                                 {
-                                    currentver = 1000 * currentver + int.Parse(nums[1]);
+                                    currentver = 1000 * currentver + minor;
                                 }
                                 set_connection_active(connstate.CONNECTED);
                                 // Making a snapshot needs a version above 1008, so 1.9 or later.
@@ -608,8 +619,11 @@ namespace WindowsFormsApplication1
         /// </summary>
         private void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            string s = serialPort1.ReadExisting();
-            RxString = RxString  + s;
+            lock (rxlock)
+            {
+                string s = serialPort1.ReadExisting();
+                RxString = RxString  + s;
+            }
             
             this.Invoke(new EventHandler(TestRx));
         }
@@ -839,6 +853,12 @@ namespace WindowsFormsApplication1
                 {
                     MessageBox.Show(i.Message);
                 }
+                // A file still waiting for the panel's START is released.
+                if (strm != null)
+                {
+                    strm.Close();
+                    strm = null;
+                }
             }
             this.versionlabel.Text = "";
             fileb.Clear();
@@ -926,7 +946,7 @@ namespace WindowsFormsApplication1
                 string remotepath = dir + fname;
                 try
                 {
-                    strm = new FileStream(filelist.ElementAt(0), FileMode.Open);
+                    strm = new FileStream(filelist.ElementAt(0), FileMode.Open, FileAccess.Read);
                     filelist.RemoveAt(0);
                 }
                 catch (Exception ex)

@@ -97,6 +97,7 @@ public class FetchRuleTests : ToolTest
     [InlineData("312E39", "Version: 1.9", 1009, true)]
     [InlineData("33", "Version: 3", 3, false)]
     [InlineData("", "Version", 0, false)]
+    [InlineData("78", "Version: x", 0, false)]
     public void TheVersionIsReadAsMajorTimes1000PlusMinor(string hex, string label, int version, bool snapshot)
     {
         Feed("GET:/opt/config/version_history:START\n");
