@@ -310,17 +310,17 @@ namespace WindowsFormsApplication1
                 {
                     // Listing lines have the form "LS:<index>:<folder>:<name>". Index 0 clears the
                     // list, so each listing replaces the last one.
-                    string[] label = l.Split(':');
-                    if (label[2].Equals("/opt/bin/logic/functions"))
+                    string[] fields = l.Split(':');
+                    if (fields[2].Equals("/opt/bin/logic/functions"))
                     {
-                        if (label[1].Equals("0"))
+                        if (fields[1].Equals("0"))
                         {
                             functions_listbox.Items.Clear();
                         }
                         // tst.lua is never shown in the list.
-                        if (!label[3].Equals("tst.lua"))
+                        if (!fields[3].Equals("tst.lua"))
                         {
-                            functions_listbox.Items.Add(label[3]);
+                            functions_listbox.Items.Add(fields[3]);
                         }
                     }
                 }
@@ -350,14 +350,14 @@ namespace WindowsFormsApplication1
                     // Lines come as "GET:<path>:START", "GET:<path>:DONE" or data lines. A data
                     // line with five or more fields carries the path in field 3 and the hex in
                     // field 4. Otherwise the path is in field 1 and the hex in field 2.
-                    string[] label = l.Split(':');
+                    string[] fields = l.Split(':');
                     if (l.EndsWith("START"))
                     {
                         fileb.Clear();
                     }
                     else if (l.EndsWith("DONE"))
                     {
-                        if (label[1].Equals("/opt/config/version_history"))
+                        if (fields[1].Equals("/opt/config/version_history"))
                         {
                             byte[] buffer = fileb.ToArray();
                             Encoding enc      = Encoding.ASCII;
@@ -387,7 +387,7 @@ namespace WindowsFormsApplication1
                             }
                             
                         }
-                        else if (label[1].Equals("/opt/config/knx_config"))
+                        else if (fields[1].Equals("/opt/config/knx_config"))
                         {
                             // The received bus configuration is saved first, then a mail window
                             // opens with the saved file attached. Cancelling the dialog skips both
@@ -410,7 +410,7 @@ namespace WindowsFormsApplication1
 		                    	saveFileDialog1.InitialDirectory =  saveFileDialog1.FileName;
 							}
                         }
-                        else if (label[1].Equals("snapshot"))
+                        else if (fields[1].Equals("snapshot"))
                         {
 							
                             saveFileDialog1.FileName = "snapshot";
@@ -423,7 +423,7 @@ namespace WindowsFormsApplication1
 		                    	saveFileDialog1.InitialDirectory =  saveFileDialog1.FileName;
                             }
                         }
-                        else if (label[1].Equals("/tmp/screenshot.ppm"))
+                        else if (fields[1].Equals("/tmp/screenshot.ppm"))
                         {
 							
                             saveFileDialog1.FileName = "screenshot.ppm";
@@ -436,7 +436,7 @@ namespace WindowsFormsApplication1
 		                    	saveFileDialog1.InitialDirectory =  saveFileDialog1.FileName;
                             }
                         }
-                        else if (label[1].Equals("/tmp/screenshot.png"))
+                        else if (fields[1].Equals("/tmp/screenshot.png"))
                         {
 							
                             saveFileDialog1.FileName = "screenshot.png";
@@ -452,57 +452,57 @@ namespace WindowsFormsApplication1
 
 
                     }
-                    else if (label.Length > 4)
+                    else if (fields.Length > 4)
                     {
-                        if (label[3].Equals("/opt/config/version_history"))
+                        if (fields[3].Equals("/opt/config/version_history"))
                         {
                             try
                             {
                                 // A data line that fails to decode is dropped, and the transfer
                                 // goes on with the next line.
-                                line_to_data(label[4]);
+                                line_to_data(fields[4]);
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        else if (label[3].Equals("/opt/config/knx_config"))
+                        else if (fields[3].Equals("/opt/config/knx_config"))
                         {
                             try
                             {
-                                line_to_data(label[4]);
+                                line_to_data(fields[4]);
                                 this.trouble_received.Text = "Received " + fileb.Count + " Byte";
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        else if (label[3].Equals("snapshot"))
+                        else if (fields[3].Equals("snapshot"))
                         {
                             try
                             {
-                                line_to_data(label[4]);
+                                line_to_data(fields[4]);
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        else if (label[3].Equals("/tmp/screenshot.ppm"))
+                        else if (fields[3].Equals("/tmp/screenshot.ppm"))
                         {
                             try
                             {
-                                line_to_data(label[4]);
+                                line_to_data(fields[4]);
                                 print_label_status("Received " + fileb.Count + " Byte");
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        else if (label[3].Equals("/tmp/screenshot.png"))
+                        else if (fields[3].Equals("/tmp/screenshot.png"))
                         {
                             try
                             {
-                                line_to_data(label[4]);
+                                line_to_data(fields[4]);
                                 print_label_status("Received " + fileb.Count + " Byte");
                             }
                             catch (System.Exception)
@@ -512,53 +512,53 @@ namespace WindowsFormsApplication1
                     }
                     else
                     {
-                        if (label[1].Equals("/opt/config/version_history"))
+                        if (fields[1].Equals("/opt/config/version_history"))
                         {
                             try
                             {
-                                line_to_data(label[2]);
+                                line_to_data(fields[2]);
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        else if (label[1].Equals("/opt/config/knx_config"))
+                        else if (fields[1].Equals("/opt/config/knx_config"))
                         {
                             try
                             {
-                                line_to_data(label[2]);
+                                line_to_data(fields[2]);
                                 this.trouble_received.Text = "Received " + fileb.Count + " Byte";
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        else if (label[1].Equals("snapshot"))
+                        else if (fields[1].Equals("snapshot"))
                         {
                             try
                             {
-                                line_to_data(label[2]);
+                                line_to_data(fields[2]);
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        else if (label[1].Equals("/tmp/screenshot.ppm"))
+                        else if (fields[1].Equals("/tmp/screenshot.ppm"))
                         {
                             try
                             {
-                                line_to_data(label[2]);
+                                line_to_data(fields[2]);
                                 print_label_status("Received " + fileb.Count + " Byte");
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        else if (label[1].Equals("/tmp/screenshot.png"))
+                        else if (fields[1].Equals("/tmp/screenshot.png"))
                         {
                             try
                             {
-                                line_to_data(label[2]);
+                                line_to_data(fields[2]);
                                 print_label_status("Received " + fileb.Count + " Byte");
                             }
                             catch (System.Exception)
