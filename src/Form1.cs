@@ -372,7 +372,7 @@ namespace WindowsFormsApplication1
                             // alone gives 3, and no data or a part that is not a number leaves the
                             // version unknown. int.TryParse accepts trailing whitespace such as a
                             // closing newline.
-                            string[] nums = text.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] nums = text.Split('.');
                             int major = 0, minor = 0;
                             if(nums.Count() != 0 && int.TryParse(nums[0], out major) && (nums.Count() < 2 || int.TryParse(nums[1], out minor)))
                             {
